@@ -1,0 +1,7 @@
+public class ItemDropMgr {
+	public static int boxCount;
+	
+	public static void AddBox(){
+		boxCount++;
+	}
+}

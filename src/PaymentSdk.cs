@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PaymentSdk {
+	public void exitGame(){
+		Application.Quit();
+	}
+}

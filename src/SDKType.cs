@@ -1,0 +1,5 @@
+public enum SDKType {
+	Qihoo,
+	Baidu,
+	WanDouJia
+}

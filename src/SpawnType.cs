@@ -1,0 +1,6 @@
+/// <summary>
+/// Each value indexes SpawnManager.prefabs.
+/// </summary>
+public enum SpawnType {
+	Shikuai1
+}
