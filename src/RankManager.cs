@@ -42,7 +42,17 @@ public class RankManager : MonoBehaviour
 		Read();
 	}
 	
-	public int getRankScore(int id){		
+	/// <summary>
+	/// The score of the loaded rank entry whose rank is id; 0 while none is loaded.
+	/// </summary>
+	public int getRankScore(int id){
+		if(rankUsersInfo != null){
+			foreach(AldeniaUserInfo user in rankUsersInfo){
+				if(user != null && user.rank == id){
+					return int.Parse(user.score);
+				}
+			}
+		}
 		return 0;
 	}
 	

@@ -14,8 +14,7 @@ public class SDKManager : MonoBehaviour {
 	void Start(){
 		//往机构处取出对应的实例
 		SDKFactory factory = new SDKFactory();
-		// The configured type field is ignored; the Baidu instance is always created.
-		sdkInstance = factory.CreateSDKInstance(SDKType.Baidu);
+		sdkInstance = factory.CreateSDKInstance(type);
 		//执行实例内具体的业务
 		sdkInstance.Init();
 	}
