@@ -65,7 +65,6 @@ namespace UnityEngine
 		{
 			float start = keys[0].time, length = keys[keys.Count - 1].time - start, t = time - start;
 			WrapMode mode = t < 0 ? preWrapMode : postWrapMode;
-			if (mode == WrapMode.Loop) t -= MathF.Floor(t / length) * length;
 			if (mode == WrapMode.PingPong) t = length - Math.Abs(t - MathF.Floor(t / (2 * length)) * 2 * length - length);
 			t = Math.Clamp(t, 0, length) + start;
 			for (int i = 1; i < keys.Count; i++)

@@ -75,7 +75,7 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width = 800, height = 480;
+		public static int width = 800;
 	}
 
 	public struct Rect
