@@ -96,11 +96,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			if (activeInHierarchy)
-				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
-				{
-					MethodInfo method = b.Method(methodName);
-					if (method != null) { b.Call(method, value); received = true; }
-				}
+				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray()) received |= b.Message(methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -145,10 +141,12 @@ namespace UnityEngine
 			return method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
-		internal void Message(string methodName)
+		// Calls the method of that name if the script has one, and says whether it had.
+		internal bool Message(string methodName, object value = null)
 		{
 			MethodInfo method = Method(methodName);
-			if (method != null) Call(method, null);
+			if (method != null) Call(method, value);
+			return method != null;
 		}
 
 		internal virtual Component CopyTo(GameObject owner)
