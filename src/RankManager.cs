@@ -117,19 +117,21 @@ public class RankManager : MonoBehaviour
 	/// </summary>
 	public void HandlePlayerScoreOnDie(OnHandlePlayerScoreOnDieCallback callBack){
 		handleScoreCallback = callBack;
+		
+		int score = LTUIInterface.instance.GetPlayerRunScoreWithAdd();
+		int distance = LTUIInterface.instance.GetPlayerRunDistance();
+		
+		// Both records are saved first, online or not; the distance whether or not the score is a record.
+		SaveDistance(distance);
+		bool isRecord = SaveScore(score);
+		
 		if(!aldeniaManger.aldeniaSDK.IsHaveInternet){			
 			detail = "[000000]网络不通!\n无法获取您的排行信息！[-]";
 			handleScoreCallback(detail);
 			return;
 		}
 		
-		int score = LTUIInterface.instance.GetPlayerRunScoreWithAdd();
-		int distance = LTUIInterface.instance.GetPlayerRunDistance();
-		
-		// Distance record is saved regardless of whether the score is a record.
-		SaveDistance(distance);
-		
-		if(SaveScore(score)){//新记录	
+		if(isRecord){//新记录	
 			AldeniaManager.instance.aldeniaSDK.getBeatRat(score);
 		}else{
 			detail = "[000000]恭喜你成功打败全国[ff0000]"+string.Format("{0:f2}",getBeatInfo(score))+"%的玩家。";
@@ -152,6 +154,8 @@ public class RankManager : MonoBehaviour
 	
 	public void onGotBeatOver(string info){		
 		Debug.Log("onGotBeatOver.");
+		// An empty or unreadable reply still answers the caller: its rank could not be had.
+		detail = "[000000]网络不通!\n无法获取您的排行信息！[-]";
 		if(info != null && info.Length > 0){
 			// Reply is expected as "percent_points", e.g. "85%_1200"; zero or less points behind
 			// means first place.
@@ -166,9 +170,9 @@ public class RankManager : MonoBehaviour
 				// Stores the figures so later non-record runs can estimate their percent offline
 				// with getBeatInfo.
 				setBeatInfo(int.Parse(datas[0].Replace("%",string.Empty)),int.Parse(datas[1]));	
-				handleScoreCallback(detail);
 			}
 		}
+		handleScoreCallback(detail);
 	}
 
 	private void setBeatInfo(int percent,int leaveScore){
@@ -194,8 +198,8 @@ public class RankManager : MonoBehaviour
 		Debug.Log("onGotRankInfo----------------->");
 		Debug.Log("data:" + data);
 		
-		// Empty reply returns without calling the callback, so the caller gets no notification.
-		if(data.Length == 0){return;}
+		// An empty reply still calls the callback, with nothing loaded.
+		if(data.Length == 0){getGameRankCallback(); return;}
 		
 		
 		JsonData jsonData = JsonMapper.ToObject(data);
@@ -272,7 +276,7 @@ public class RankManager : MonoBehaviour
 			}
 		}
 		
-		// Runs for any non-empty reply, whatever its status.
+		// Runs for any reply, whatever its status.
 		getGameRankCallback();
 	}
 	

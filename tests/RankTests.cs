@@ -53,8 +53,12 @@ public class RankTests : SceneTest
 		RankManager.OnHandlePlayerScoreOnDieCallback show = t => text = t;
 
 		Application.internetReachability = NetworkReachability.NotReachable;
+		run.runScore = 300;
+		run.runDistance = 50;
 		rank.HandlePlayerScoreOnDie(show);
 		Assert.Equal("[000000]网络不通!\n无法获取您的排行信息！[-]", text);
+		Assert.Equal(300, rank.highestScore);
+		Assert.Equal(50, rank.highestDistance);
 
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
 		AddPlayers(1000, 2000, 9000);
@@ -69,6 +73,8 @@ public class RankTests : SceneTest
 		run.runScore = 9500;
 		rank.HandlePlayerScoreOnDie(show);
 		Assert.Equal("[000000]恭喜你成功打败全国[ff0000]所有玩家[-]。\n成为第一名！", text);
+		rank.onGotBeatOver("");
+		Assert.Equal("[000000]网络不通!\n无法获取您的排行信息！[-]", text);
 
 		PlayerPrefs.SetInt("beat_percent", 50);
 		PlayerPrefs.SetInt("beat_leaveScore", 30000);
@@ -102,7 +108,7 @@ public class RankTests : SceneTest
 		Assert.Equal("1天1时1分", rank.GetTimeFormatStr(90061));
 
 		rank.onGotRankInfo("");
-		Assert.Equal(2, calls);
+		Assert.Equal(3, calls);
 	}
 
 	[Fact]
