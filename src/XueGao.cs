@@ -17,9 +17,7 @@ public class XueGao : MonoBehaviour
             MusicManager.instance.PlayCoin();
         }
 
-        // Unlike the checks above, this one reads LTUIManager.instance without a null test, so
-        // that instance must exist here.
-        if(LTUIManager.instance.GetPanel("GameRunPanel") != null){
+        if(LTUIManager.instance != null && LTUIManager.instance.GetPanel("GameRunPanel") != null){
             LTUIManager.instance.GetPanel("GameRunPanel").SendMessage("ShowGold50",gameObject,SendMessageOptions.DontRequireReceiver);
         }
     }
