@@ -146,10 +146,10 @@ public class RankManager : MonoBehaviour
 		// Uses the last server-reported percent and points-behind, or random values when none are
 		// stored. Example: 50 and 30000 give 600 points per percent, so score 12000 shows 20.00,
 		// clamped to 1..100.
-		param[0] = (float)PlayerPrefs.GetInt("beat_percent",Random.Range(30,95));
+		param[0] = PlayerPrefs.GetInt("beat_percent",Random.Range(30,95));
 		param[1] = PlayerPrefs.GetInt("beat_leaveScore",Random.Range(20000,40000));
 		float value = param[1]/param[0];
-		return Mathf.Min(100,Mathf.Max(1, (float)score/value));
+		return Mathf.Min(100,Mathf.Max(1, score/value));
 	}
 	
 	public void onGotBeatOver(string info){		
@@ -209,7 +209,7 @@ public class RankManager : MonoBehaviour
 			jsonData = jsonData["data"];
 			overTime = jsonData["time"] + "";
 			
-			Debug.Log("Over Time Seconds:" + overTime.ToString());
+			Debug.Log("Over Time Seconds:" + overTime);
 			
 			
 			// The server time is whole seconds, shown as days, hours and minutes.
@@ -287,7 +287,6 @@ public class RankManager : MonoBehaviour
 		int hour = (time % 86400)/3600;
 		int min = (time % 3600)/60;
 		
-		string timeStr = day + "天" + hour + "时" + min + "分";
-		return timeStr;
+		return day + "天" + hour + "时" + min + "分";
 	}
 }
