@@ -27,6 +27,8 @@ public class RankManager : MonoBehaviour
 	
 	private OnHandlePlayerScoreOnDieCallback handleScoreCallback;
 	private string detail;
+	// Shown when the player's rank can't be had: offline, or an unreadable server reply.
+	private const string NoRankInfoDetail = "[000000]网络不通!\n无法获取您的排行信息！[-]";
 	
 	private OnServiceCallback getGameRankCallback;
 	
@@ -126,7 +128,7 @@ public class RankManager : MonoBehaviour
 		bool isRecord = SaveScore(score);
 		
 		if(!aldeniaManger.aldeniaSDK.IsHaveInternet){			
-			detail = "[000000]网络不通!\n无法获取您的排行信息！[-]";
+			detail = NoRankInfoDetail;
 			handleScoreCallback(detail);
 			return;
 		}
@@ -155,7 +157,7 @@ public class RankManager : MonoBehaviour
 	public void onGotBeatOver(string info){		
 		Debug.Log("onGotBeatOver.");
 		// An empty or unreadable reply still answers the caller: its rank could not be had.
-		detail = "[000000]网络不通!\n无法获取您的排行信息！[-]";
+		detail = NoRankInfoDetail;
 		if(info != null && info.Length > 0){
 			// Reply is expected as "percent_points", e.g. "85%_1200"; zero or less points behind
 			// means first place.
